@@ -1,0 +1,32 @@
+using DentalDB.DentalObjects;using DentalDB.Import.Common;using log4net;
+namespace DentalDB.ImportDP
+{
+    /// <summary>
+    /// Watches a directory for new dental projects.
+    /// </summary>
+    public class DentalProjectFileWatcher : AProjectFileWatcher<ProjectArrivedEventArgs>
+    {
+        /// <summary>
+        /// Filter pattern handed to the base watcher, so only files ending in ".dentalProject"
+        /// match; other files in the watched directory do not.
+        /// </summary>
+        private static readonly string _wildCard = "*.dentalProject";
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DentalProjectFileWatcher"/> class.
+        /// </summary>
+        /// <param name="baseWatchDir">
+        /// Defines the watch directory.
+        /// </param>
+        public DentalProjectFileWatcher(string baseWatchDir)
+          : base(
+          ImportHelper.DENTAL_PROJECT_ID,
+          baseWatchDir,
+          _wildCard,
+          true,
+          null)
+        {
+            Logger.Debug("Initializing dentalproject file system watcher");
+        }
+    }
+} 
