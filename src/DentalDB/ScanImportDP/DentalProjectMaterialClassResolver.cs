@@ -68,6 +68,10 @@ public class DentalProjectMaterialClassResolver
                 materialPreferences.PreferredMaterialFilter,
                 _practiceMaterials);
             
+            // True when no material of the class was found, so the work type's full list is offered
+            // instead; the construction is flagged so the dialog can say no suitable material was found.
+            bool applyFullList = (materials == null || materials.Count == 0);
+
             //if filter is not empty and material was not found, try without any filter
             if(materials == null || materials.Count <= 0)
                 materials = reconstruction.workType.UsedMaterials;
@@ -100,10 +104,6 @@ public class DentalProjectMaterialClassResolver
                         continue;
                     }
                 }
-
-                // True only when no candidate exists at all; the construction is flagged so the
-                // dialog can say no suitable material was found.
-                bool applyFullList = (materials == null || materials.Count == 0);
 
                 // The tooth number must parse as an int or a FormatException aborts the import.
                 // The converted number is only for display; the original string travels in Tag as

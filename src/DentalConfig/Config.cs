@@ -1,0 +1,6 @@
+namespace DentalConfig;
+
+public static class Config
+{
+    public static ApplicationSettings ApplicationSettings { get; } = new();
+}

@@ -1,0 +1,6 @@
+namespace DentalConfig;
+
+public static class ConfigBase
+{
+    public static Translation Translation { get; } = new();
+}
