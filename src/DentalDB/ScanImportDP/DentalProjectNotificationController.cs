@@ -14,6 +14,9 @@ namespace DentalDB.ScanImportDP
         {
             // Class command bindings are static and apply to every Control. Each instance of this
             // controller adds another set, and nothing here removes them.
+            // Class-level bindings on Control make these commands work on any control in any
+            // window, so each binding must be registered only once per process; creating a second
+            // controller adds duplicate handlers.
             CommandManager.RegisterClassCommandBinding(
                 typeof(Control),
                 new CommandBinding(
@@ -89,6 +92,8 @@ namespace DentalDB.ScanImportDP
         }
 
         /// <summary>
+        /// Maps the generic notice actions to this plugin's commands; an action not listed here
+        /// yields null, so the notice has no command for it.
         /// Actions with no dental project command give null. RemovePrac maps to RemoveProject.
         /// </summary>
         protected override ICommand this[CommandAction action]
@@ -142,6 +147,9 @@ namespace DentalDB.ScanImportDP
             e.CanExecute = true;
         }
 
+        /// <summary>
+        /// Discards the notice for the active project; does nothing if no project is active.
+        /// </summary>
         private void ExecuteRemoveTreatment(object sender, ExecutedRoutedEventArgs e)
         {
             ImportInfo p = ActiveProject;
@@ -168,6 +176,7 @@ namespace DentalDB.ScanImportDP
             if (p.ConflictResolveAction != null)
             {
                 // If this throws, the project is not removed from the list.
+                // Overwrite with no resolve action set only removes the notice.
                 p.ConflictResolveAction();
             }
 
@@ -245,6 +254,7 @@ namespace DentalDB.ScanImportDP
             if (p != null)
             {
                 StringBuilder error = new StringBuilder();
+                // A null Error still produces an empty first line, so the layout stays the same.
                 error.AppendLine(p.Error);
                 error.AppendLine();
                 error.AppendLine(ConfigBase.Translation.StringFormat("DentalDB.Import.ProjectSourceFolder", p.OriginProjectPath));

@@ -3,9 +3,15 @@ namespace DentalDB.ScanImportDP
 {
     /// <summary>
     /// Commands for the scanimport dental project.
+    /// Routed commands for the dental project import notices; the controller binds a handler to
+    /// each of them.
+    /// The name and text are plain identifiers rather than translated labels, so the visible
+    /// captions have to come from elsewhere.
     /// </summary>
     public static class ScanImportDPCommands
     {
+        #region Treatment Commands
+
         /// <summary>
         /// Loads the selected treatment.
         /// </summary>
@@ -28,6 +34,8 @@ namespace DentalDB.ScanImportDP
 
         /// <summary>
         /// Resolves the conflict for the selected treatment.
+        /// The command name differs from the field name; bindings use the field, so renaming the
+        /// string does not affect them.
         /// </summary>
         public static RoutedUICommand ResolveConflict = new RoutedUICommand("EnrichPracticeData", "EnrichPracticeData", typeof(ScanImportDPCommands));
 
@@ -50,5 +58,6 @@ namespace DentalDB.ScanImportDP
         /// Shows the selected treatment's errors.
         /// </summary>
         public static RoutedUICommand ShowErrors = new RoutedUICommand("ShowErrors", "ShowErrors", typeof(ScanImportDPCommands));
+        #endregion
     }
 }
