@@ -1,4 +1,6 @@
-using DentalDB.DentalObjects;using DentalDB.Import.Common;using log4net;
+using DentalDB.DentalObjects;
+using DentalDB.Import.Common;
+using log4net;
 namespace DentalDB.ImportDP
 {
     /// <summary>

@@ -1,4 +1,5 @@
-using DentalDB.Import.Common;using DentalConfig;
+using DentalDB.Import.Common;
+using DentalConfig;
 using System.Text;
 using System.Windows.Controls;
 using System.Windows.Input;
